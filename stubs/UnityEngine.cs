@@ -201,7 +201,10 @@ public static class Physics
 	{
 		hitInfo = default;
 		for (int step = 1; step <= 200 && hitInfo.collider == null; step++)
-			hitInfo = new(Vector3.Lerp(start, end, step / 200f), GameObject.All<Collider>().FirstOrDefault(c => c.Holds(Vector3.Lerp(start, end, step / 200f)) && !c.Holds(start)));
+		{
+			Vector3 point = Vector3.Lerp(start, end, step / 200f);
+			hitInfo = new(point, GameObject.All<Collider>().FirstOrDefault(c => c.Holds(point) && !c.Holds(start)));
+		}
 		return hitInfo.collider != null;
 	}
 
